@@ -96,14 +96,12 @@ public class PartTest : MonoBehaviour {
 				if (vMotion == true) {
 					transform.Translate(-Vector3.up * Time.deltaTime * vSpeed, Camera.main.transform);
 				}			
-				// These tests are reversed compared with the horizontal ones, so a part inside its
-				// range is snapped onto minY and then maxY in the same frame.
-				if (transform.position.y > minY) {
-					vSpeed = 1; 
+				if (transform.position.y < minY) {
+					vSpeed = -1; 
 					transform.position = new Vector3(transform.position.x,minY,transform.position.z);  					
 				}				
-				if (transform.position.y < maxY) {
-					vSpeed =-1;
+				if (transform.position.y > maxY) {
+					vSpeed = 1;
 					transform.position = new Vector3(transform.position.x,maxY,transform.position.z);  
 				}
 
