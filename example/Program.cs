@@ -64,7 +64,8 @@ public static class Program {
 					Frames((int)Math.Round(Number(name) / FrameTime));
 					break;
 				case "hit":
-					Need("Ball")?.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = Need(name) });
+					GameObject struck = Need(name);
+					if (struck != null) Need("Ball")?.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = struck });
 					Frames(1);
 					break;
 				case "goal":

@@ -34,7 +34,7 @@ namespace UnityEngine {
 
 	public class GameObject : Object {
 		public string tag = "Untagged";
-		public Transform transform;
+		public readonly Transform transform;
 		internal List<Component> components = new List<Component>();
 		internal bool prefab, kept, destroyed;
 
