@@ -91,6 +91,10 @@ public static class Program {
 					if (!Alert.Press(name)) Console.WriteLine("no alert button " + name);
 					Frames(1);
 					break;
+				case "where":
+					GameObject shown = Need(name);
+					if (shown != null) Where(shown);
+					break;
 				//a saved value from an earlier game, such as a red bulb: pref 2 9
 				case "pref":
 					PlayerPrefs.SetInt(words[1], (int)Number(words[2]));
@@ -148,8 +152,13 @@ public static class Program {
 			Frames(1);
 		}
 		Release(target);
+		Where(target);
+	}
+
+	//what rendering would show of an object: where it stands and how far it is turned
+	static void Where(GameObject target) {
 		Vector3 at = target.transform.position;
-		Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} at {1:0.##}, {2:0.##}", name, at.x, at.y));
+		Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} at {1:0.##}, {2:0.##}, turned {3:0.#}", target.name, at.x, at.y, target.transform.eulerAngles.z));
 	}
 
 	static void Frames(int count) {

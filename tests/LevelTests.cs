@@ -181,6 +181,9 @@ public class LevelTests : Play {
 		Assert.InRange(Find("Mover").transform.position.x, -1.5f, -1.3f);
 		Assert.Equal(-1, lift.vSpeed);
 		Assert.InRange(Find("Lift").transform.position.y, -2f, -1.3f);
+		Run("wait 2");
+		Assert.Equal(1, lift.vSpeed);
+		Assert.InRange(Find("Lift").transform.position.y, -0.7f, 0f);
 
 		mover.hMotion = false;
 		mover.rotationLimit = true;

@@ -17,6 +17,7 @@ public abstract class Play {
 		Console.SetOut(output);
 		Hand.ballDropped = false;
 		LevelManager.partTouched = false;
+		CameraController.viewSet = false;
 		PaperPlaneTools.Alert.shown = null;
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Program.Begin();
