@@ -8,6 +8,7 @@ using System.Linq;
 using System.Reflection;
 using PaperPlaneTools;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -86,6 +87,12 @@ public static class Program {
 					break;
 				case "network":
 					Application.internetReachability = name == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+					break;
+				//how the next video ends: ad finished|skipped|failed|none
+				case "ad":
+					if (Enum.TryParse(name, true, out ShowResult result) && !int.TryParse(name, out _)) Advertisement.next = result;
+					else if (name == "none") Advertisement.next = null;
+					else Console.WriteLine("bad command: " + line);
 					break;
 				case "alert":
 					if (!Alert.Press(name)) Console.WriteLine("no alert button " + name);

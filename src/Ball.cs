@@ -130,7 +130,8 @@ public class Ball : MonoBehaviour {
         if (Hand.ballDropped)
         {
 
-			//checking for velocity
+			//checking for velocity; a moving ball starts the count again
+			if (ballRigidbody2D.velocity.x != 0 || ballRigidbody2D.velocity.y != 0) idleCounter = 0;
 			if (ballRigidbody2D.velocity.x == 0)
             {
 				// Exact zero on both axes is needed; a ball still creeping by any amount never

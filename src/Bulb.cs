@@ -174,12 +174,13 @@ public class Bulb : MonoBehaviour {
 	
 	void ShowRewardedAd()
     {
-        // If no ad is ready nothing is shown, but the tap is still reported.
+        // If no ad is ready the level list is opened again, but the tap is still reported.
         if (Advertisement.IsReady("rewardedVideo"))
         {
             var options = new ShowOptions { resultCallback = HandleShowResult };
             Advertisement.Show("rewardedVideo", options);
         }
+        else SceneManager.LoadScene("UI03 Levels");
 		ReportRedbulbClick();
     }
 
@@ -199,9 +200,11 @@ public class Bulb : MonoBehaviour {
 				break;
             case ShowResult.Skipped:
                 Debug.Log("The ad was skipped before reaching the end.");
+                SceneManager.LoadScene("UI03 Levels");
                 break;
             case ShowResult.Failed:
                 Debug.LogError("The ad failed to be shown.");
+                SceneManager.LoadScene("UI03 Levels");
                 break;
         }
     }	

@@ -71,6 +71,8 @@ public class GameManager : MonoBehaviour {
 					PlayerPrefs.SetInt(i.ToString(), 1);
 				}
 			}
+			//update flag
+			PlayerPrefs.SetInt("Update3.3", 1);
 			
 		}
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity Ads plug-in: a video is always ready and is reported as watched to the end.
+// Stand-in for the Unity Ads plug-in: a video is ready and watched to the end, unless the host says otherwise.
 using System;
 
 namespace UnityEngine.Advertisements {
@@ -10,13 +10,16 @@ namespace UnityEngine.Advertisements {
 	}
 
 	public static class Advertisement {
+		//how the next video ends; none is ready when null
+		public static ShowResult? next = ShowResult.Finished;
+
 		public static bool IsReady(string placementId) {
-			return true;
+			return next != null;
 		}
 
 		public static void Show(string placementId, ShowOptions showOptions) {
-			Debug.Log("ad: " + placementId + " watched");
-			showOptions.resultCallback(ShowResult.Finished);
+			Debug.Log("ad: " + placementId + " " + next.Value.ToString().ToLower());
+			showOptions.resultCallback(next.Value);
 		}
 	}
 }

@@ -43,6 +43,13 @@ public class MenuTests : Play {
 		Assert.Equal(0, PlayerPrefs.GetInt("Stage2"));
 		Assert.Equal(0, PlayerPrefs.GetInt("DontAsk"));
 		Assert.Equal(1, PlayerPrefs.GetInt("40"));
+
+		//only once
+		PlayerPrefs.SetInt("DontAsk", 1);
+		PlayerPrefs.SetInt("40", 9);
+		Run("load UI02 Game Title");
+		Assert.Equal(1, PlayerPrefs.GetInt("DontAsk"));
+		Assert.Equal(9, PlayerPrefs.GetInt("40"));
 	}
 
 	[Fact]
@@ -156,6 +163,14 @@ public class MenuTests : Play {
 			PlayerPrefs.SetInt("replaySkip", 0);
 			Run("load UI03 Levels", "touch 2", "wait 0.2", "alert " + button);
 			Assert.Equal(scene, Scene);
+		}
+
+		//no video, or one not watched to the end: the level list again, whole
+		foreach (string ad in new[] { "none", "skipped", "failed" }) {
+			Run("load UI03 Levels", "ad " + ad, "touch 2", "wait 0.2");
+			Assert.Equal("UI03 Levels", Scene);
+			Assert.Null(Find("BGLayer(Clone)"));
+			Assert.Contains("2", Labels);
 		}
 	}
 

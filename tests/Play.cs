@@ -19,6 +19,7 @@ public abstract class Play {
 		LevelManager.partTouched = false;
 		CameraController.viewSet = false;
 		PaperPlaneTools.Alert.shown = null;
+		UnityEngine.Advertisements.Advertisement.next = UnityEngine.Advertisements.ShowResult.Finished;
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Program.Begin();
 	}
