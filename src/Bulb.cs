@@ -121,8 +121,8 @@ public class Bulb : MonoBehaviour {
 			   		Instantiate(BGLayer, new Vector3(0, 0, -4), transform.rotation);
 				
 					//destroy existing red bulb level numbers
-					GameObject[] destroyWallet = GameObject.FindGameObjectsWithTag("LevelNumber");
-           	     	foreach (GameObject item in destroyWallet)
+					GameObject[] levelNumbers = GameObject.FindGameObjectsWithTag("LevelNumber");
+           	     	foreach (GameObject item in levelNumbers)
                 	    Destroy(item);
 	       
 		        	//reward video
@@ -146,8 +146,8 @@ public class Bulb : MonoBehaviour {
 			Instantiate(BGLayer, new Vector3(0, 0, -4), transform.rotation);
 				
 			//destroy existing red bulb level numbers
-			GameObject[] destroyWallet = GameObject.FindGameObjectsWithTag("LevelNumber");
-            foreach (GameObject item in destroyWallet)
+			GameObject[] levelNumbers = GameObject.FindGameObjectsWithTag("LevelNumber");
+            foreach (GameObject item in levelNumbers)
                     Destroy(item);
 	       
 		    //reward video
