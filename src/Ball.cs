@@ -110,7 +110,7 @@ public class Ball : MonoBehaviour {
 		//skip level gear
 		if (displaySkipGear) {
 			// Spawned once per failure; the flag is cleared below so only one gear appears.
-			GameObject skipLevelGear = Instantiate (skipGear, new Vector3(1.75f, 2.85f, -2f), Quaternion.identity) as GameObject;
+			GameObject skipLevelGear = Instantiate (skipGear, new Vector3(1.75f, 2.85f, -2f), Quaternion.identity);
 		
 			//screen position for gear cog
 			Camera mainCam = Camera.main;

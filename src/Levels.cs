@@ -158,7 +158,7 @@ public class Levels : MonoBehaviour {
 				currentBulb++;
 				// bulbType is set for each bulb just before the bulb is cloned.
 				bulbType = PlayerPrefs.GetInt(currentBulb.ToString());
-				GameObject aBulb = Instantiate (bulb, transform.position, transform.rotation) as GameObject;    
+				GameObject aBulb = Instantiate (bulb, transform.position, transform.rotation);    
 				aBulb.transform.position = new Vector3(i,currentBulbY,-1);
 				bulbName = currentBulb;
 				// Each clone is named after its level number.

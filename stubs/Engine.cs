@@ -18,13 +18,13 @@ namespace UnityEngine {
 			(obj as GameObject)?.Remove();
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
-			GameObject copy = ((GameObject)original).Copy(null);
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
+			GameObject copy = (original as GameObject).Copy(null);
 			copy.name = original.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			copy.Wake();
-			return copy;
+			return copy as T;
 		}
 
 		public static void DontDestroyOnLoad(Object target) {
