@@ -87,9 +87,6 @@ public class LevelManager : MonoBehaviour {
 			GameManager.solvedLevel = false;
 		}
 
-		GameObject Ball;
-		Ball = GameObject.Find("Ball");
-
 		skipable = false;
 		// Skipping needs all four: a next level exists, neither this level nor the next is solved,
 		// and "GU" is not 1.
