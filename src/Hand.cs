@@ -25,7 +25,7 @@ public class Hand : MonoBehaviour {
 
 		//early level smaller lighting
 		if(Convert.ToInt32(scene.name) <= 208) {
-			// Z scale differs from X and Y on purpose; keep these three values as they stand.
+			// Z scale differs from X and Y.
 			transform.localScale = new Vector3 (0.285382f, 0.285382f, 0.4756368f);
 		}
 	}
